@@ -15,8 +15,8 @@ namespace VALRELIO.InitScript.DynamicBizComponent
 
             string bizComponentName = "GB.LK.IRS.InfoModule";
             string pageCode = "entity.ColumnPageCode";
-            IBizComponentInfo iDBC = engine.GetObject<IBizComponentInfo>("GB.LK.IRS.InfoModule");
-            DynamicBizComponentBuilder builder = DynamicBizComponentManager.CreateBuilder(iDBC, bizComponentName, pageCode);
+            IBizComponentInfo baseBizComponent = engine.GetObject<IBizComponentInfo>("GB.LK.IRS.InfoModule");
+            DynamicBizComponentBuilder builder = DynamicBizComponentManager.CreateBuilder(baseBizComponent, bizComponentName, pageCode);
             builder.SetAlias(CultureInfo.CurrentCulture, "entity.ColumnName");
             builder.SetDescription(CultureInfo.CurrentCulture, "entity.ColumnName栏目编码为:entity.ColumnPageCode");
 
