@@ -39,9 +39,8 @@ namespace VALRELIO.InitScript.DynamicBizComponent
 
             #region UIActivity
 
-            ActivityBuilder uiActivityBuilder;
             string activityName = "paramter";
-            uiActivityBuilder = builder.AddUIActivity(activityName, "GB.LK.IRS.SelectInformation", "State", null, true);
+            ActivityBuilder uiActivityBuilder = builder.AddUIActivity(activityName, "GB.LK.IRS.SelectInformation", "State", null, true);
             uiActivityBuilder.SetAlias(CultureInfo.CurrentCulture, "参数");
             uiActivityBuilder.SetDescription(CultureInfo.CurrentCulture, "参数");
             uiActivityBuilder.SetParaValue(
