@@ -2,7 +2,6 @@
 using System.Linq;
 using VALRELIO.Integration.Common;
 using VALRELIO.Runtime.Metadata.Engine;
-using VALRELIO.Runtime.Metadata.Engine.DynamicBizComponent;
 using VALRELIO.Runtime.Metadata.Model.BizComponent;
 
 namespace VALRELIO.Integration.Common
